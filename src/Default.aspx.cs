@@ -18,7 +18,7 @@ namespace Telerik_Samples
         /// </summary>
         string gddlSelectedText;
         string gddlSelectedValue;
-        int gddlSelectedIndex;
+        int gddlSelectedIndex = -1;
 
         private void DisplayMessage(bool isError, string text)
         {
