@@ -57,6 +57,7 @@ namespace Telerik_Samples
             }
             else
             {   
+                if (e.CommandName == RadGrid.CancelCommandName) RadGrid1.MasterTableView.GetColumn("EditCommandColumn").Visible = true;
                 // Clearing the data source makes the grid fetch its data again on Rebind.
                 RadGrid1.DataSource = null;
                 RadGrid1.Rebind();

@@ -66,7 +66,7 @@ namespace Telerik.Web.UI
 
     public class RadGrid : DataBoundControl, INamingContainer, IPostBackEventHandler
     {
-        public const string EditCommandName = "Edit", InitInsertCommandName = "InitInsert", RebindGridCommandName = "RebindGrid";
+        public const string EditCommandName = "Edit", InitInsertCommandName = "InitInsert", RebindGridCommandName = "RebindGrid", CancelCommandName = "Cancel";
 
         public RadGrid() { MasterTableView = new GridTableView(this); }
 
@@ -128,7 +128,7 @@ namespace Telerik.Web.UI
             if (e.Canceled) return;
             if (commandName == EditCommandName) OpenForm(int.Parse((string)argument));
             else if (commandName == InitInsertCommandName) OpenForm(-1);
-            else if (commandName == "Cancel" || commandName == RebindGridCommandName) OpenForm(null);
+            else if (commandName == CancelCommandName || commandName == RebindGridCommandName) OpenForm(null);
             else return;
             Rebind();
         }
