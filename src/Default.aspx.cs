@@ -148,8 +148,8 @@ namespace Telerik_Samples
         protected void ddlWorkTypes_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             DropDownList ddlworkTypes = (DropDownList)sender;
-            gddlSelectedText = ddlworkTypes.SelectedItem.Text.ToString();
-            gddlSelectedValue = ddlworkTypes.SelectedItem.Value.ToString();
+            gddlSelectedText = ddlworkTypes.SelectedItem.Text;
+            gddlSelectedValue = ddlworkTypes.SelectedItem.Value;
             gddlSelectedIndex = ddlworkTypes.SelectedIndex;
        }
     }
