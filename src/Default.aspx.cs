@@ -128,8 +128,7 @@ namespace Telerik_Samples
             dtbl.Rows.Add(CreateRow("Medium", "m", dtbl));
             dtbl.Rows.Add(CreateRow("Easy", "e", dtbl));
 
-            System.Data.DataView dView = new System.Data.DataView(dtbl);
-            return dView;
+            return new System.Data.DataView(dtbl);
         }
         
         /// <summary>
